@@ -1,0 +1,57 @@
+using UnityEngine;
+
+/// <summary>
+/// Single-button notice that only hides itself and raises no event.
+/// </summary>
+public class NotEnoughCoinsDialog
+{
+    private Texture2D dialog;
+    private Texture2D bg_transparent;
+
+    private GUISkin button_ok;
+
+    public bool isShown;
+
+    private Rect rect;
+
+    public NotEnoughCoinsDialog()
+    {
+        dialog = (Texture2D)Resources.Load("Dialogs/Dialog_Not_Enough_Coins", typeof(Texture2D));
+        bg_transparent = (Texture2D)Resources.Load("bg_transparent", typeof(Texture2D));
+        button_ok = (GUISkin)Resources.Load("GUISkins/Selection Screens/Button_Ok", typeof(GUISkin));
+
+        rect = new Rect((Screen.width / 2) - Utils.getX(dialog.width) / 2, (Screen.height / 2) - Utils.getY(dialog.height) / 2, Utils.getX(dialog.width), Utils.getY(dialog.height));
+    }
+
+    public void Show()
+    {
+        isShown = true;
+    }
+
+    public void Hide()
+    {
+        isShown = false;
+    }
+
+    #region IGUIRENDERABLE implementation
+
+    public void OnGUI()
+    {
+        if(isShown)
+        {
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), bg_transparent);
+            GUI.DrawTexture(rect, dialog);
+
+            GUI.skin = button_ok;
+
+            // Centered horizontally like the cash notice, but 25 scaled units lower (y 305 instead
+            // of 280).
+            if (GUI.Button(new Rect((Screen.width / 2) - Utils.getX(button_ok.button.active.background.width) / 2, Utils.getY(305), Utils.getX(button_ok.button.active.background.width), Utils.getY(button_ok.button.active.background.height)), ""))
+            {
+                Hide();
+            }
+        }
+    }
+
+    #endregion
+}
