@@ -19,6 +19,7 @@ public class ConfirmationExitDialog
 				dialog = (Texture2D)Resources.Load ("Dialogs/Dialog_Exit", typeof(Texture2D));
 				button_yes = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_Yes", typeof(GUISkin));
 				button_no = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_No", typeof(GUISkin));
+				rect = new Rect ((Screen.width / 2) - Utils.getX (dialog.width) / 2, (Screen.height / 2) - Utils.getY (dialog.height) / 2, Utils.getX (dialog.width), Utils.getY (dialog.height));
 		}
 
 		public void Show ()
@@ -36,8 +37,6 @@ public class ConfirmationExitDialog
 				// A depth of 1 draws the dialog behind GUI elements with a lower depth.
 				GUI.depth = 1;
 				if (isShown) {
-						// rect is never assigned, so the background is drawn with an empty
-						// rectangle.
 						GUI.DrawTexture (rect, dialog);
 			
 						GUI.skin = button_yes;

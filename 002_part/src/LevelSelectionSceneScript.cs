@@ -69,8 +69,8 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		if (temp < unlockedLevels) {
 			PlayerPrefs.Save ();
 			loading.SetActive (true);
-			// The scene index is the stored count plus 3, so levels=2 loads scene 5.
-			Application.LoadLevel (PlayerPrefs.GetInt ("levels") + 3);
+			// Picture index temp is level temp + 1, which is scene temp + 4.
+			Application.LoadLevel (temp + 4);
 		} else {
 			levelLockedDialogue.SetActive (true);
 			// While this flag is set, picture and back-button taps are ignored.

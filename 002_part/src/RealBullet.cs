@@ -38,7 +38,7 @@ public class RealBullet : MonoBehaviour {
 		if(hasHit)
 			return;
 		// At 600 units per second and 60 frames per second, each step is about 10 units.
-		newPos -= (travelVelocity + transform.forward) * Time.deltaTime;
+		newPos += (travelVelocity + transform.forward) * Time.deltaTime;
 		dir = newPos - oldPos;
 		dist = dir.magnitude;
 		// A zero step, such as when deltaTime is 0, is skipped so the division cannot be by zero.

@@ -38,6 +38,8 @@ public class UIElements : MonoBehaviour {
 		 adsCheck4 = false;
 		 adsCheck5 = false;
 		 adsCheck = false;
+		foreach (CoinScript coin in FindObjectsOfType (typeof(CoinScript)))
+			coin.Coin_Tick += PlayerScoreCalculate;
 	}
 	
 	// Update is called once per frame

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Utilities
+{
+	public static void LogOut (string message)
+	{
+		Debug.Log (message);
+	}
+}
