@@ -14,8 +14,8 @@ public static class Program
 		if (args.Contains ("android"))
 			Application.platform = RuntimePlatform.Android;
 		Application.SceneLoader = Scenes.Load;
+		// The first frame runs with the first command, so prefs set by it are in place for Start.
 		Application.LoadLevel (args.Length > 0 && args [0] != "android" ? int.Parse (args [0]) : 0);
-		Engine.Frame ();
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
@@ -56,6 +56,21 @@ public static class Program
 		Collision collision = new Collision { collider = other, contacts = new[] { new ContactPoint { thisCollider = mine, otherCollider = other } } };
 		foreach (string m in messages)
 			g.SendMessage (m, collision, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>What the object's components hold that a player would see or hear.</summary>
+	static string Details (GameObject g)
+	{
+		WheelCollider wheel = g.GetComponent<WheelCollider> ();
+		Light light = g.GetComponent<Light> ();
+		TextMesh text = g.GetComponent<TextMesh> ();
+		return (g.audio ? ", sounds played: " + string.Join (" ", g.audio.played.Select (c => c == null ? "clip" : c.name)) : "")
+			+ (wheel ? ", motor " + wheel.motorTorque + " brake " + wheel.brakeTorque + " steer " + wheel.steerAngle : "")
+			+ (g.camera ? ", field of view " + g.camera.fieldOfView : "")
+			+ (light ? ", colour " + light.color : "")
+			+ (text ? ", text " + text.text : "")
+			+ (g.animation && g.animation.isPlaying ? ", playing " + g.animation.playing : "")
+			+ (g.rigidbody ? string.Format (", velocity ({0:0.###}, {1:0.###}, {2:0.###})", g.rigidbody.velocity.x, g.rigidbody.velocity.y, g.rigidbody.velocity.z) : "");
 	}
 
 	static void Run (string[] w)
@@ -105,7 +120,7 @@ public static class Program
 			break;
 		case "objects":
 			foreach (GameObject g in Engine.Objects)
-				Console.WriteLine ((g.activeInHierarchy ? "  " : "- ") + g.name + " at " + g.transform.position + " turned " + g.transform.localEulerAngles + " scaled " + g.transform.localScale);
+				Console.WriteLine ((g.activeInHierarchy ? "  " : "- ") + g.name + " at " + g.transform.position + " turned " + g.transform.localEulerAngles + " scaled " + g.transform.localScale + Details (g));
 			break;
 		default:
 			Console.WriteLine ("unknown command: " + string.Join (" ", w));

@@ -98,7 +98,7 @@ namespace UnityEngine
 		static float Wrap (float radians)
 		{
 			float d = radians * Mathf.Rad2Deg % 360;
-			return d < 0 ? d + 360 : d;
+			return d < 0 ? d + 360 : d + 0f;
 		}
 
 		public static Quaternion LookRotation (Vector3 forward)
