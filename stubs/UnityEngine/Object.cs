@@ -175,9 +175,7 @@ namespace UnityEngine
 		public Animation animation { get { return go.animation; } }
 		public Camera camera { get { return go.camera; } }
 
-		public Component GetComponent (Type type) { return go.GetComponent (type); }
 		public T GetComponent<T> () where T : Component { return go.GetComponent<T> (); }
-		public Component GetComponent (string type) { return go.GetComponent (type); }
 		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage (methodName, value, options); }
 		public void SendMessageUpwards (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessageUpwards (methodName, value, options); }
 	}
