@@ -73,13 +73,18 @@ public static class Scenes
 		script.skin_mainmenu_music = Skin ("skin_mainmenu_music");
 		script.skin_mainmenu_sound = Skin ("skin_mainmenu_sound");
 		script.sound_touch = Clip ("sound_touch");
-		// The buttons scale in from nothing (iTween), so they can be hit once they have.
-		foreach (string[] b in new[] { new[] { "PlayButton", "0", "-40" }, new[] { "FeedbackButton", "-250", "-160" }, new[] { "MoreButton", "250", "-160" } }) {
-			GameObject button = Box (b [0], new Vector3 (float.Parse (b [1]), float.Parse (b [2]), 0), new Vector3 (200, 80, 1));
-			button.transform.localScale = Vector3.zero;
-			button.AddComponent<Button> ();
-		}
+		MenuButton ("PlayButton", 0, -40);
+		MenuButton ("FeedbackButton", -250, -160);
+		MenuButton ("MoreButton", 250, -160);
 		new GameObject ("Mybutton").AddComponent<Mybutton> ();
+	}
+
+	/// <summary>The buttons scale in from nothing (iTween), so they can be hit once they have.</summary>
+	static void MenuButton (string name, float x, float y)
+	{
+		GameObject button = Box (name, new Vector3 (x, y, 0), new Vector3 (200, 80, 1));
+		button.transform.localScale = Vector3.zero;
+		button.AddComponent<Button> ();
 	}
 
 	/// <summary>Level k's picture sits at screen (100 + 150 × column, 80 + 100 × row), five to a row.</summary>
