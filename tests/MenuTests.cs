@@ -29,9 +29,11 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TwoFinishedRoundsBringTheRateUsPromptWhichBlocksTheMenu ()
+	public void ThreeFinishedRoundsStillBringTheRateUsPromptWhichBlocksTheMenu ()
 	{
 		Start (4);
+		Get<GamePlayScript> ("GamePlay").SetGameOverWithCrash (0);
+		Click (500, 260);
 		Get<GamePlayScript> ("GamePlay").SetGameOverWithCrash (0);
 		Click (500, 260);
 		Get<GamePlayScript> ("GamePlay").SetGameOverWithCrash (1);
