@@ -70,8 +70,9 @@ public class GamePlayScript : MonoBehaviour
 		int levels = PlayerPrefs.GetInt ("levels");
 		if (!isCrashed && Application.loadedLevel == levels + 3 && levels < 20)
 			PlayerPrefs.SetInt ("levels", levels + 1);
-		if (PlayerPrefs.GetInt ("rateus", 0) != -1 && PlayerPrefs.GetInt ("rateus", 0) < 2)
-			PlayerPrefs.SetInt ("rateus", PlayerPrefs.GetInt ("rateus", 0) + 1);
+		int rateus = PlayerPrefs.GetInt ("rateus", 0);
+		if (rateus != -1 && rateus < 2)
+			PlayerPrefs.SetInt ("rateus", rateus + 1);
 		PlayerPrefs.Save ();
 		gameOverDialog.Show (crash, isCrashed ? 0 : 3);
 	}
