@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -80,6 +81,7 @@ public class FlowTests
 		Get<GamePlayScript> ("GamePlay").SetGameOverWithCrash (crash);
 		Wait (2);
 		Assert.Equal (stars, audio.played.Count);
+		Assert.Equal (stars, GUI.drawn.Count (d => d.what == "Game Over/texture_star2"));
 		Assert.Equal (next, Drew ("GUISkins/Game Play/Button_Next"));
 		Assert.True (Drew (crash == 1 ? "Game Over/gamecomplete dialog" : "Game Over/gameover dialog"));
 		Click (190, 260);

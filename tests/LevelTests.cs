@@ -28,6 +28,9 @@ public class LevelTests
 		Assert.Equal (345, Get<WheelCollider> ("WheelCollider3").motorTorque, 1);
 		Assert.Equal (-10, Get<WheelCollider> ("WheelCollider2").steerAngle);
 		Assert.Equal (350, Find ("Wheel1").transform.localEulerAngles.y, 1);
+		Time.timeScale = 0.5f;
+		Engine.Frame ();
+		Assert.Equal (345, Get<WheelCollider> ("WheelCollider3").motorTorque, 1);
 		Key ("space");
 		Assert.Equal (150, Get<WheelCollider> ("WheelCollider1").brakeTorque);
 		Assert.Equal (0, Get<WheelCollider> ("WheelCollider4").motorTorque);

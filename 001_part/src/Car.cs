@@ -28,8 +28,8 @@ public class Car : MonoBehaviour {
     public virtual void Update() {
         // Set every frame, so this replaces the value from Start from the first Update on.
         rigidbody.centerOfMass = new Vector3(0, -1, 0);
-        // With full throttle and 0.02 s frames: 1 × 150 × 0.02 × 115 = 345.
-        power = Input.GetAxis("Vertical") * enginePower * Time.deltaTime * 115f;
+        // With full throttle and 0.02 s physics steps: 1 × 150 × 0.02 × 115 = 345.
+        power = Input.GetAxis("Vertical") * enginePower * Time.fixedDeltaTime * 115f;
         steer = Input.GetAxis("Horizontal") * maxSteer;
         if(Input.GetKey("space")) {
             // Scales with mass, e.g. 1500 kg gives 150 brake torque on all four wheels.

@@ -374,8 +374,8 @@ public class CarSelectionSceneScript : MonoBehaviour
 						GUI.Label (new Rect (Utils.getX (225), Utils.getY (156), Utils.getX (200), Utils.getY (150)), " " + cashValues [currentIndex]);
 						GUI.Label (new Rect (Utils.getX (144), Utils.getY (156), Utils.getX (200), Utils.getY (150)), " " + coinValues [currentIndex]);
 			
-						// Only one dialog is drawn per frame, in this order. noCoinsDialog is
-						// drawn without re-enabling GUI, so its buttons follow enableGUI.
+						// Only one dialog is drawn per frame, in this order. noCoinsDialog
+						// re-enables GUI itself, so its buttons work too.
 						if (noCoinsDialog.isShown) {
 								noCoinsDialog.OnGUI();
 						} else if (notEnoughCashDialog.isShown) {

@@ -162,6 +162,7 @@ public class GameOverDialog
                 {
                     if (k <= starsCounter)
                     {
+                        GUI.DrawTexture(new Rect(starsWidth, Utils.getY(150), Utils.getX(star.width), Utils.getY(star.height)), star);
                         starsWidth += Utils.getX(100);
                     }
                 }

@@ -47,6 +47,7 @@ public class PlayerDetector : MonoBehaviour
 	/// </summary>
 	IEnumerator LightSwitcher(float time)
 	{
+		lightCheck = true;
 		yield return new WaitForSeconds(time);
 		
 		 lightObj.GetComponent<Light>().color = selectColor;
@@ -56,6 +57,5 @@ public class PlayerDetector : MonoBehaviour
 		 lightObj.GetComponent<Light>().color = Color.white;
         
 		
-		lightCheck = true;
 	}
 }

@@ -178,6 +178,8 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
+		/// <summary>The physics step.</summary>
+		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
 	}
 
